@@ -101,18 +101,20 @@ public class TileMapGraphics : MonoBehaviour
     /// </summary>
     void BuildPath(Texture2D texture)
     {
-        Color[] pixels = new Color[16 * 16];
+        // The square keeps its own array, because the bars below replace pixels.
+        Color[] square = new Color[16 * 16];
+        Color[] pixels;
 
         for(int c = 0; c < 16 * 16; ++c)
         {
-            pixels[c] = Color.blue;
+            square[c] = Color.blue;
         }
 
         for(int p = 0; p < Map.WaypointPositions.Count; p++)
         {
             // Waypoint (3, -2) with tileSize 1 and resolution 50 gives corner pixel (167, 117), a
             // square centered on tile pixel (175, 125).
-            texture.SetPixels((int)Map.WaypointPositions[p].x / (int)tileSize * tileResolution + tileResolution / 2 - 8, -(int)Map.WaypointPositions[p].y / (int)tileSize * tileResolution + tileResolution / 2 - 8, 16, 16, pixels);
+            texture.SetPixels((int)Map.WaypointPositions[p].x / (int)tileSize * tileResolution + tileResolution / 2 - 8, -(int)Map.WaypointPositions[p].y / (int)tileSize * tileResolution + tileResolution / 2 - 8, 16, 16, square);
 
             if(p <= Map.WaypointPositions.Count - 2)
             {
