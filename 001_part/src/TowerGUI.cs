@@ -114,11 +114,13 @@ public class TowerGUI : MonoBehaviour
     {
         // The tile is found by turning the tower parent's world position back into grid
         // coordinates, with y negated because rows grow downward. For example, with tileSize 2 and
-        // the parent at (6, -4), this gives tile (3, 2). Marking it Empty lets the tile be built
-        // on again.
-        tgMap.Map.FindTile(x => x.Position == new Vector2(clickedTower.transform.parent.position.x / tgMap.tileSize, -clickedTower.transform.parent.position.y / tgMap.tileSize)).Type = eTileType.Texture.Empty;
-        // We destroyed the collided tower.
-        Destroy(clickedTower.gameObject);
+        // the parent at (6, -4), this gives tile (3, 2). Marking it Empty and no longer occupied
+        // lets the tile be built on again.
+        Tile tile = tgMap.Map.FindTile(x => x.Position == new Vector2(clickedTower.transform.parent.position.x / tgMap.tileSize, -clickedTower.transform.parent.position.y / tgMap.tileSize));
+        tile.Type = eTileType.Texture.Empty;
+        tile.IsOccupied = false;
+        // We destroyed the whole placed tower: the parent that BuildGUI put on the tile.
+        Destroy(clickedTower.transform.parent.gameObject);
         // We can disable the tower GUI back again.
         this.gameObject.SetActive(false);
     }
