@@ -1,7 +1,6 @@
 // Stand-in for Unity, which cannot run here: textures that keep their pixels, sprites, meshes,
 // renderers, the camera, particles, sound and resources. Nothing is drawn or played.
 using System;
-using System.Collections.Generic;
 using System.IO;
 using System.IO.Compression;
 using System.Linq;

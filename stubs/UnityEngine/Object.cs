@@ -98,19 +98,6 @@ namespace UnityEngine
         public T[] GetComponentsInChildren<T>() where T : Component =>
             Descendants().SelectMany(go => go.components.OfType<T>()).ToArray();
 
-        public T GetComponentInParent<T>() where T : Component
-        {
-            for (Transform t = transform; !(t is null); t = t.parent)
-            {
-                T found = t.gameObject.GetComponent<T>();
-                if (found != null)
-                {
-                    return found;
-                }
-            }
-            return null;
-        }
-
         internal IEnumerable<GameObject> Descendants() =>
             new[] { this }.Concat(transform.children.ToList().SelectMany(child => child.gameObject.Descendants()));
 
@@ -132,7 +119,18 @@ namespace UnityEngine
 
         public T GetComponentInChildren<T>() where T : Component => gameObject.GetComponentInChildren<T>();
 
-        public T GetComponentInParent<T>() where T : Component => gameObject.GetComponentInParent<T>();
+        public T GetComponentInParent<T>() where T : Component
+        {
+            for (Transform t = transform; !(t is null); t = t.parent)
+            {
+                T found = t.gameObject.GetComponent<T>();
+                if (found != null)
+                {
+                    return found;
+                }
+            }
+            return null;
+        }
     }
 
     public class Behaviour : Component
