@@ -91,7 +91,7 @@ public class JobTests
         foreach (Wave wave in spawner.Waves)
         {
             GameObject entry = GameObject.Find("Wave" + wave.Number);
-            Assert.Equal(new[] { wave.Number.ToString(), ((eEnemy.EnemyType)wave.EnemyType).ToString(), wave.Size.ToString() },
+            Assert.Equal(new[] { wave.Number.ToString(), icons[wave.EnemyType], wave.Size.ToString() },
                          entry.GetComponentsInChildren<Text>().Select(t => t.text));
             Assert.Same(Resources.Load<Sprite>(icons[wave.EnemyType]), entry.GetComponentInChildren<Image>().sprite);
         }
@@ -161,24 +161,34 @@ public class JobTests
     {
         Play.Map(coins: 3000);
         GameMaster master = Play.Get<GameMaster>("_GameMaster");
-        Tile tile = Play.Build(0);
+        Tile tile = Play.Build(0), other = Play.Build(0);
         Play.Click(tile, 0);
         TowerGUI gui = Play.Get<TowerGUI>("TowerGUI");
         Assert.Equal(("BeamTower", "10-16", "0", "200"), (Play.Text("TowerType"), Play.Text("Damage"), Play.Text("TowerLevel"), Play.Text("UpgradeCost")));
         Play.Run("call TowerGUI Upgrade", "call TowerGUI Upgrade", "call TowerGUI Upgrade");
-        Assert.Equal(("49-61", "3", "1000", 1900), (Play.Text("Damage"), Play.Text("TowerLevel"), Play.Text("UpgradeCost"), master.Coins));
+        Assert.Equal(("49-61", "3", "1000", 1750), (Play.Text("Damage"), Play.Text("TowerLevel"), Play.Text("UpgradeCost"), master.Coins));
 
         Play.Run("call TowerGUI Upgrade");
         Assert.True(gui.UpgradeGUI.activeSelf);
         Assert.Equal(new[] { "Light", "Shadow", "Suppressing" }, gui.UpgradeGUI.GetComponentsInChildren<Text>().Select(t => t.text));
-        Play.Run("call TowerGUI CloseUpgrade");
-        Assert.Equal((false, "3", 1900), (gui.UpgradeGUI.activeSelf, Play.Text("TowerLevel"), master.Coins));
+        // The choice belongs to its tower: clicking another closes it.
+        Play.Click(other, 0);
+        Assert.Equal((false, "0"), (gui.UpgradeGUI.activeSelf, Play.Text("TowerLevel")));
+        Play.Click(tile, 0);
+        Play.Run("call TowerGUI Upgrade", "call TowerGUI CloseUpgrade");
+        Assert.Equal((false, "3", 1750), (gui.UpgradeGUI.activeSelf, Play.Text("TowerLevel"), master.Coins));
+        // Coins spent while the choice is open are counted when the path is picked.
+        Play.Run("call TowerGUI Upgrade");
+        master.Coins = 999;
+        Play.Run("call TowerGUI FirstUpgrade");
+        Assert.Equal((true, "3", 999), (gui.TbxWarning.activeSelf, Play.Text("TowerLevel"), master.Coins));
+        master.Coins = 1750;
         Play.Run("call TowerGUI Upgrade", "call TowerGUI SecondUpgrade");
-        Assert.Equal(("ShadowBeam", "4", "90-105", "1600", 900),
+        Assert.Equal(("ShadowBeam", "4", "90-105", "1600", 750),
                      (Play.Text("UpgradeType"), Play.Text("TowerLevel"), Play.Text("Damage"), Play.Text("UpgradeCost"), master.Coins));
 
         Play.Run("call TowerGUI Upgrade");
-        Assert.Equal((true, "4", 900), (gui.TbxWarning.activeSelf, Play.Text("TowerLevel"), master.Coins));
+        Assert.Equal((true, "4", 750), (gui.TbxWarning.activeSelf, Play.Text("TowerLevel"), master.Coins));
     }
 
     [Fact]
@@ -195,6 +205,8 @@ public class JobTests
         Assert.DoesNotContain("Exception", Play.Output.ToString());
         Assert.True(tile.IsOccupied);
         Assert.Equal(eTower.TowerType.HunterTower, GameObject.FindGameObjectsWithTag("Tower").Single().GetComponentInChildren<TowerBehaviour>().Type);
+        Play.Click(tile, 0);
+        Assert.Equal("HunterTower", Play.Text("TowerType"));
     }
 
     [Fact]
@@ -236,6 +248,7 @@ public class JobTests
         Play.Click(tile, 0);
         Play.Run("call TowerGUI Upgrade");
         Assert.Equal("40", Play.Text("tbxGoldPerSec"));
+        Assert.True(((GoldMine)GameObject.FindGameObjectsWithTag("Tower").Single().GetComponentInChildren<TowerBehaviour>().Tower).IsEnahnced);
         coins = master.Coins;
         Play.Run("wait 1");
         Assert.Equal(coins + 40, master.Coins);
@@ -258,6 +271,10 @@ public class JobTests
         Play.Point(free);
         Assert.Equal(new Vector3(free.Position.x, -free.Position.y, 0), highlight.transform.position);
         Assert.False(square.enabled);
+        Texture2D shown = square.sprite.texture;
+        Play.Point(tower);
+        Assert.True(square.enabled && shown == null);
+        Play.Point(free);
         Play.Run("mouse -3 3");
         Assert.False(highlight.activeSelf);
     }
@@ -305,17 +322,20 @@ public class JobTests
         Play.Map();
         Play.Build(0);
         TileMapGraphics graphics = Play.Get<TileMapGraphics>("TileMap");
-        graphics.tileSize = 2;
+        graphics.tileSize = 0.5f;
         Play.Run("inspect Tower Re-Scale & Re-Position", "inspect CoinAnimation(Clone) Re-Scale");
         Transform tower = GameObject.Find("Tower").transform;
-        Assert.Equal((new Vector3(1, -1, 0), new Vector3(4, 4, 1)), (tower.localPosition, tower.localScale));
-        Assert.Equal(new Vector3(4, 4, 1), GameObject.Find("CoinAnimation(Clone)").transform.localScale);
+        Assert.Equal((new Vector3(0.25f, -0.25f, 0), new Vector3(1, 1, 1)), (tower.localPosition, tower.localScale));
+        Assert.Equal(new Vector3(1, 1, 1), GameObject.Find("CoinAnimation(Clone)").transform.localScale);
 
         TileMapData before = graphics.Map;
         Play.Run("inspect TileMap Regenerate");
         Assert.NotSame(before, graphics.Map);
-        Assert.Equal(40, graphics.GetComponent<MeshFilter>().mesh.vertices.Max(v => v.x));
-        Assert.Equal(new Vector3(4, 4, 1), Play.Any("HighlightTile").transform.localScale);
+        Assert.Equal(10, graphics.GetComponent<MeshFilter>().mesh.vertices.Max(v => v.x));
+        Assert.Equal(new Vector3(1, 1, 1), Play.Any("HighlightTile").transform.localScale);
+        // Each waypoint's square lands on its tile's pixels.
+        Texture2D texture = graphics.GetComponent<MeshRenderer>().sharedMaterials[0].mainTexture;
+        Assert.All(graphics.Map.WaypointPositions, w => Assert.Equal(Color.blue, texture.GetPixels((int)(w.x * 2) * 50 + 25, (int)(-w.y * 2) * 50 + 25, 1, 1)[0]));
     }
 
     [Fact]

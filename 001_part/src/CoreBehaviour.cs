@@ -24,8 +24,15 @@ public class CoreBehaviour : MonoBehaviour
 	/// </summary>
 	private IEnumerator SetCoreColor()
 	{
+		Sprite made = null;
 		while (changeColor) 
 		{
+			// The picture made in the last cycle is released before a new one replaces it.
+			if (made != null)
+			{
+				Destroy (made.texture);
+				Destroy (made);
+			}
 			spriteRenderer.sprite = Resources.Load<Sprite> ("Sprites/Core");
 			Texture2D tex = new Texture2D (Resolution, Resolution);
 			for (int y = 0; y < tex.height; y++) 
@@ -46,7 +53,7 @@ public class CoreBehaviour : MonoBehaviour
 				}
 			}
 			tex.Apply ();
-			spriteRenderer.sprite = Sprite.Create (tex, new Rect (0, 0, tex.width, tex.height), new Vector2 (0.5f, 0.5f));
+			made = spriteRenderer.sprite = Sprite.Create (tex, new Rect (0, 0, tex.width, tex.height), new Vector2 (0.5f, 0.5f));
 			yield return new WaitForSeconds (4);
 		}
 	}

@@ -36,7 +36,7 @@ public class GoldMine : Tower
     public GoldMine()
         : base(0f, 0, 0, 0f, GoldMineUpgrades.LvlOneUpgradeCost, eTower.TowerType.GoldMine)
     {
-        // IsEnahnced is not set here, so it keeps its default of false.
+        // IsEnahnced is not set here, so it stays false until the first upgrade.
         this.GoldPerSec = GoldMineUpgrades.GoldPercSec;
     }
 
@@ -50,5 +50,6 @@ public class GoldMine : Tower
         // receives this mine.
         this.UpgradeCost = GoldMineUpgrades.GetNextLevelUpgradeCost(this);
         this.GoldPerSec = upgrade.GoldPerSec;
+        this.IsEnahnced = true;
     }
 }

@@ -26,6 +26,11 @@ public class HealthBar : MonoBehaviour
 		if (enemyBehaviour.Enemy.Health < enemyBehaviour.Enemy.MaxHealth && enemyBehaviour.Enemy.Health >= 0)
 		{
 			MakeTexture ();
+			// The sprite made on the last hit is released; the new one shows the same texture.
+			if (spriteRenderer.sprite != null && spriteRenderer.sprite.texture == texture)
+			{
+				Destroy (spriteRenderer.sprite);
+			}
 			spriteRenderer.sprite = Sprite.Create (this.texture, new Rect (0, 0, TextureWidth, TextureHeight), new Vector2 (0.5f, 0.5f));
 			spriteRenderer.enabled = true;
 		}

@@ -1,4 +1,6 @@
+#if UNITY_EDITOR
 using UnityEditor;
+#endif
 using UnityEngine;
 using UnityEngine.SceneManagement;
 
@@ -54,14 +56,14 @@ public class MenuBehaviour : MonoBehaviour
         #endif
         Application.Quit();
     }
-    // On change buttons.
+    // On change buttons. Text that is no number sets 0, which StartGame refuses.
     public void SetWavesCount(string input)
     {
-        gameInfo.WavesCount = int.Parse(input);
+        int.TryParse(input, out gameInfo.WavesCount);
     }
     public void SetCoins(string input)
     {
-        gameInfo.Coins = int.Parse(input);
+        int.TryParse(input, out gameInfo.Coins);
     }
     public void WaveSizeToggled(int index)
     {

@@ -10,7 +10,7 @@ public class SetSortingLayer : MonoBehaviour
 	/// </summary>
 	void Start ()
 	{
-		renderer.sortingLayerName = sortingLayerName;
-		renderer.sortingOrder = sortingOrder;
+		GetComponent<Renderer>().sortingLayerName = sortingLayerName;
+		GetComponent<Renderer>().sortingOrder = sortingOrder;
 	}
 } 

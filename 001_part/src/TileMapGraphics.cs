@@ -97,7 +97,7 @@ public class TileMapGraphics : MonoBehaviour
 
     /// <summary>
     /// Draws a 16x16 blue square on each waypoint and 8-pixel-wide cyan bars between consecutive
-    /// ones. The tile index is world position / (int)tileSize, with y negated.
+    /// ones. The tile index is world position / tileSize, rounded, with y negated.
     /// </summary>
     void BuildPath(Texture2D texture)
     {
@@ -114,7 +114,7 @@ public class TileMapGraphics : MonoBehaviour
         {
             // Waypoint (3, -2) with tileSize 1 and resolution 50 gives corner pixel (167, 117), a
             // square centered on tile pixel (175, 125).
-            texture.SetPixels((int)Map.WaypointPositions[p].x / (int)tileSize * tileResolution + tileResolution / 2 - 8, -(int)Map.WaypointPositions[p].y / (int)tileSize * tileResolution + tileResolution / 2 - 8, 16, 16, square);
+            texture.SetPixels(Mathf.RoundToInt(Map.WaypointPositions[p].x / tileSize) * tileResolution + tileResolution / 2 - 8, -Mathf.RoundToInt(Map.WaypointPositions[p].y / tileSize) * tileResolution + tileResolution / 2 - 8, 16, 16, square);
 
             if(p <= Map.WaypointPositions.Count - 2)
             {
@@ -122,7 +122,7 @@ public class TileMapGraphics : MonoBehaviour
                 // map row.
                 if(Map.WaypointPositions[p].y > Map.WaypointPositions[p + 1].y)
                 {
-                    int d = -((int)Map.WaypointPositions[p + 1].y / (int)tileSize - (int)Map.WaypointPositions[p].y / (int)tileSize) * tileResolution;
+                    int d = -(Mathf.RoundToInt(Map.WaypointPositions[p + 1].y / tileSize) - Mathf.RoundToInt(Map.WaypointPositions[p].y / tileSize)) * tileResolution;
                     // d is the row difference times tileResolution. For example, two rows at 50
                     // gives 100 pixels.
                     pixels = new Color[8 * d];
@@ -132,12 +132,12 @@ public class TileMapGraphics : MonoBehaviour
                         pixels[c] = Color.cyan;
                     }
 
-                    texture.SetPixels((int)Map.WaypointPositions[p].x / (int)tileSize * tileResolution + tileResolution / 2 - 4, -(int)Map.WaypointPositions[p].y / (int)tileSize * tileResolution + tileResolution / 2 + 8, 8, d, pixels);
+                    texture.SetPixels(Mathf.RoundToInt(Map.WaypointPositions[p].x / tileSize) * tileResolution + tileResolution / 2 - 4, -Mathf.RoundToInt(Map.WaypointPositions[p].y / tileSize) * tileResolution + tileResolution / 2 + 8, 8, d, pixels);
                 }
 
                 if(Map.WaypointPositions[p].y < Map.WaypointPositions[p + 1].y)
                 {
-                    int d = -((int)Map.WaypointPositions[p].y / (int)tileSize - (int)Map.WaypointPositions[p + 1].y / (int)tileSize) * tileResolution;
+                    int d = -(Mathf.RoundToInt(Map.WaypointPositions[p].y / tileSize) - Mathf.RoundToInt(Map.WaypointPositions[p + 1].y / tileSize)) * tileResolution;
                     pixels = new Color[8 * d];
 
                     for (int c = 0; c < 8 * d; c++)
@@ -145,13 +145,13 @@ public class TileMapGraphics : MonoBehaviour
                         pixels[c] = Color.cyan;
                     }
 
-                    texture.SetPixels((int)Map.WaypointPositions[p + 1].x / (int)tileSize * tileResolution + tileResolution / 2 - 4, -(int)Map.WaypointPositions[p + 1].y / (int)tileSize * tileResolution + tileResolution / 2 + 8, 8, d - 16, pixels);
+                    texture.SetPixels(Mathf.RoundToInt(Map.WaypointPositions[p + 1].x / tileSize) * tileResolution + tileResolution / 2 - 4, -Mathf.RoundToInt(Map.WaypointPositions[p + 1].y / tileSize) * tileResolution + tileResolution / 2 + 8, 8, d - 16, pixels);
                 }
 
                 // The path never steps left, so only a rightward bar is drawn.
                 if(Map.WaypointPositions[p].x < Map.WaypointPositions[p + 1].x)
                 {
-                    int d = -((int)Map.WaypointPositions[p].x / (int)tileSize - (int)Map.WaypointPositions[p + 1].x / (int)tileSize) * tileResolution;
+                    int d = -(Mathf.RoundToInt(Map.WaypointPositions[p].x / tileSize) - Mathf.RoundToInt(Map.WaypointPositions[p + 1].x / tileSize)) * tileResolution;
                     pixels = new Color[8 * d];
 
                     for (int c = 0; c < 8 * d; c++)
@@ -159,7 +159,7 @@ public class TileMapGraphics : MonoBehaviour
                         pixels[c] = Color.cyan;
                     }
 
-                    texture.SetPixels((int)Map.WaypointPositions[p].x / (int)tileSize * tileResolution + tileResolution / 2 + 8, -(int)Map.WaypointPositions[p].y / (int)tileSize * tileResolution + tileResolution / 2 - 4, d, 8, pixels);
+                    texture.SetPixels(Mathf.RoundToInt(Map.WaypointPositions[p].x / tileSize) * tileResolution + tileResolution / 2 + 8, -Mathf.RoundToInt(Map.WaypointPositions[p].y / tileSize) * tileResolution + tileResolution / 2 - 4, d, 8, pixels);
                 }
             }
         }

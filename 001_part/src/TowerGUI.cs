@@ -127,7 +127,7 @@ public class TowerGUI : MonoBehaviour
     // Upgrade the collided tower.
     public void Upgrade()
     {
-        // Coins are only checked here. For the level-3 path choice they are deducted later, in
+        // For the level-3 path choice the coins are checked again and deducted later, in
         // FirstUpgrade, SecondUpgrade or ThirdUpgrade, once the player picks a path.
         if (gameMaster.Coins >= clickedTower.Tower.UpgradeCost)
         {
@@ -187,6 +187,12 @@ public class TowerGUI : MonoBehaviour
     /// </summary>
     public void FirstUpgrade()
     {
+        // Coins may have been spent since Upgrade opened the choice, so they are checked again.
+        if (gameMaster.Coins < clickedTower.Tower.UpgradeCost)
+        {
+            TbxWarning.SetActive(true);
+            return;
+        }
         // Set the upgrade.
         switch (clickedTower.Tower.Type)
         {
@@ -213,6 +219,12 @@ public class TowerGUI : MonoBehaviour
     /// </summary>
     public void SecondUpgrade()
     {
+        // Coins may have been spent since Upgrade opened the choice, so they are checked again.
+        if (gameMaster.Coins < clickedTower.Tower.UpgradeCost)
+        {
+            TbxWarning.SetActive(true);
+            return;
+        }
         // Set the upgrade.
         switch (clickedTower.Tower.Type)
         {
@@ -238,6 +250,12 @@ public class TowerGUI : MonoBehaviour
     /// </summary>
     public void ThirdUpgrade()
     {
+        // Coins may have been spent since Upgrade opened the choice, so they are checked again.
+        if (gameMaster.Coins < clickedTower.Tower.UpgradeCost)
+        {
+            TbxWarning.SetActive(true);
+            return;
+        }
         // Set the upgrade.
         switch (clickedTower.Tower.Type)
         {
@@ -296,8 +314,9 @@ public class TowerGUI : MonoBehaviour
 
                 // Show the gui.
                 this.gameObject.SetActive(true);
-                // Disable the warning gui for sure.
+                // Disable the warning gui and a path choice left open for another tower.
                 TbxWarning.SetActive(false);
+                UpgradeGUI.SetActive(false);
                 // Set the values.
                 this.SetValues();
             }

@@ -53,6 +53,13 @@ public class TowerRangeHighlighter : MonoBehaviour
     /// <param name="range">Range of way how far will our range highlighted go</param>
     public void SetHighlighter(float range, Vector2 position)
     {
+        //Release the previous square's sprite and texture before they are replaced
+        if (texture != null)
+        {
+            Destroy(spriteRenderer.sprite);
+            Destroy(texture);
+        }
+
         //Cast the texture size to it's integer values
         texture = new Texture2D((int)(tgMap.tileResolution * ((range * 2) + 1)), (int)(tgMap.tileResolution * ((range * 2) + 1)));
 
@@ -102,9 +109,9 @@ public class TowerRangeHighlighter : MonoBehaviour
         // A centre pivot places the square's middle on the given position, so the range reaches
         // equally in every direction.
         spriteRenderer.sprite = Sprite.Create(texture, new Rect(0, 0, texture.width, texture.height), new Vector2(0.5f, 0.5f));
-        // The texture and sprite are rebuilt on every call. The side spans 2*range+1 tiles; for
-        // example, range 1.25 gives 3.5 tiles, so 3 whole tiles plus a half column and half row,
-        // with scale 0.5.
+        // The texture and sprite are rebuilt on every call, and the old ones released. The side
+        // spans 2*range+1 tiles; for example, range 1.25 gives 3.5 tiles, so 3 whole tiles plus a
+        // half column and half row, with scale 0.5.
         tra.position = new Vector3(position.x, position.y);
         spriteRenderer.enabled = true;
         Debug.Log("New hover range texture was set");

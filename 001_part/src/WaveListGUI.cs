@@ -47,7 +47,7 @@ public class WaveListGUI : MonoBehaviour
             newWave.SetActive(true);
             // Set wave number, wave type and wave size.
             newWave.GetComponent<WaveGUI>()
-                   .SetWave(wave.Number, ((eEnemy.EnemyType)wave.EnemyType).ToString(), wave.Size, wave.EnemyType);
+                   .SetWave(wave.Number, spawner.SpawnableGameObjects[wave.EnemyType].name, wave.Size, wave.EnemyType);
             // NOTE 1. Change the icon, accordingly to the enemy type.
             // NOTE 2. We have to set the parent to actually make it visible. SetParent original number to false to make sure we won't mess other instances.
             newWave.transform.SetParent(waveTemplate.transform.parent, false);

@@ -190,7 +190,11 @@ namespace UnityEngine
                 component.destroyed = true;
                 return;
             }
-            GameObject gameObject = (GameObject)obj;
+            if (!(obj is GameObject gameObject))
+            {
+                obj.destroyed = true;
+                return;
+            }
             gameObject.transform.parent?.children.Remove(gameObject.transform);
             foreach (GameObject go in gameObject.Descendants().ToList())
             {

@@ -114,6 +114,8 @@ namespace UnityEngine
         public const float Infinity = float.PositiveInfinity;
 
         public static int FloorToInt(float f) => (int)Math.Floor(f);
+
+        public static int RoundToInt(float f) => (int)Math.Round(f);
     }
 
     public static class Random
