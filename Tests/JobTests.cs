@@ -274,7 +274,6 @@ public class JobTests
         Texture2D shown = square.sprite.texture;
         Play.Point(tower);
         Assert.True(square.enabled && shown == null);
-        Play.Point(free);
         Play.Run("mouse -3 3");
         Assert.False(highlight.activeSelf);
     }
