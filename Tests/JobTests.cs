@@ -248,7 +248,7 @@ public class JobTests
         Play.Click(tile, 0);
         Play.Run("call TowerGUI Upgrade");
         Assert.Equal("40", Play.Text("tbxGoldPerSec"));
-        Assert.True(((GoldMine)GameObject.FindGameObjectsWithTag("Tower").Single().GetComponentInChildren<TowerBehaviour>().Tower).IsEnahnced);
+        Assert.True(((GoldMine)GameObject.FindGameObjectsWithTag("Tower").Single().GetComponentInChildren<TowerBehaviour>().Tower).IsEnhanced);
         coins = master.Coins;
         Play.Run("wait 1");
         Assert.Equal(coins + 40, master.Coins);

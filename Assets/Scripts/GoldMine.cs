@@ -15,19 +15,19 @@ public class GoldMine : Tower
     /// <summary>
     /// Indicates if the gold mine is enhanced/upgraded at least once
     /// </summary>
-    public bool IsEnahnced { get; private set; }
+    public bool IsEnhanced { get; private set; }
 
     /// <summary>
     /// Custom contructor for tower with full set of parameters
     /// </summary>
-    /// <param name="goldPercSec">The amount of gold that will be given to the player each second</param>    
-    public GoldMine(int upgradeCost, int goldPercSec, bool isEnhanced)
+    /// <param name="goldPerSec">The amount of gold that will be given to the player each second</param>    
+    public GoldMine(int upgradeCost, int goldPerSec, bool isEnhanced)
         : base(0f, 0, 0, 0f, upgradeCost, eTower.TowerType.GoldMine)
     {
         // Both the income and the enhanced flag come from the caller here, and nothing checks them
         // against each other.
-        this.GoldPerSec = goldPercSec;
-        this.IsEnahnced = isEnhanced;
+        this.GoldPerSec = goldPerSec;
+        this.IsEnhanced = isEnhanced;
     }
 
     /// <summary>
@@ -36,8 +36,8 @@ public class GoldMine : Tower
     public GoldMine()
         : base(0f, 0, 0, 0f, GoldMineUpgrades.LvlOneUpgradeCost, eTower.TowerType.GoldMine)
     {
-        // IsEnahnced is not set here, so it stays false until the first upgrade.
-        this.GoldPerSec = GoldMineUpgrades.GoldPercSec;
+        // IsEnhanced is not set here, so it stays false until the first upgrade.
+        this.GoldPerSec = GoldMineUpgrades.GoldPerSec;
     }
 
     /// <summary>
@@ -50,6 +50,6 @@ public class GoldMine : Tower
         // receives this mine.
         this.UpgradeCost = GoldMineUpgrades.GetNextLevelUpgradeCost(this);
         this.GoldPerSec = upgrade.GoldPerSec;
-        this.IsEnahnced = true;
+        this.IsEnhanced = true;
     }
 }

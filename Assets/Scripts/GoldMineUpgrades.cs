@@ -1,8 +1,8 @@
 public class GoldMineUpgrade
 {
-	public GoldMineUpgrade(int goldPercSec)
+	public GoldMineUpgrade(int goldPerSec)
 	{
-		GoldPerSec = goldPercSec;
+		GoldPerSec = goldPerSec;
 	}
 
 	public int GoldPerSec{get;set;}
@@ -10,7 +10,7 @@ public class GoldMineUpgrade
 
 public static class GoldMineUpgrades
 {
-	public static int GoldPercSec = 20;
+	public static int GoldPerSec = 20;
 	public static int BuildCost = 250;
 
 	/// <summary>
