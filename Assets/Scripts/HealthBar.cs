@@ -43,27 +43,26 @@ public class HealthBar : MonoBehaviour
     private void MakeTexture()
     {
         // Width 50 at 11/22 health gives 25 green columns and 25 red.
-        float pixels = (float)enemyBehaviour.Enemy.Health / (float)enemyBehaviour.Enemy.MaxHealth;
-        float greenTexturePart = TextureWidth * pixels;
+        float healthPart = (float)enemyBehaviour.Enemy.Health / enemyBehaviour.Enemy.MaxHealth;
+        float greenTexturePart = TextureWidth * healthPart;
         // At zero health the green block is skipped and the whole bar is red.
         if(greenTexturePart > 0)
         {
-            float gtp = greenTexturePart * TextureHeight;
-            Color[] col = new Color[(int)gtp];
-            for(int i = 0; i < col.Length; i++)
+            Color[] greenColors = new Color[(int)(greenTexturePart * TextureHeight)];
+            for(int i = 0; i < greenColors.Length; i++)
             {
-                col[i] = Color.green;
+                greenColors[i] = Color.green;
             }
-            texture.SetPixels(0, 0, (int)greenTexturePart, TextureHeight, col);
+            texture.SetPixels(0, 0, (int)greenTexturePart, TextureHeight, greenColors);
         }
         // Red uses the truncated green width, so the two blocks always cover the full width.
         int redTexturePart = TextureWidth - (int)greenTexturePart;
-        Color[] col1 = new Color[redTexturePart * TextureHeight];
-        for(int i = 0; i < col1.Length; i++)
+        Color[] redColors = new Color[redTexturePart * TextureHeight];
+        for(int i = 0; i < redColors.Length; i++)
         {
-            col1[i] = Color.red;
+            redColors[i] = Color.red;
         }
-        texture.SetPixels((int)greenTexturePart, 0, redTexturePart, TextureHeight, col1);
+        texture.SetPixels((int)greenTexturePart, 0, redTexturePart, TextureHeight, redColors);
         texture.Apply();
     }
 }

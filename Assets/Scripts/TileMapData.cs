@@ -58,22 +58,22 @@ public class TileMapData
             {
                 // This draws 0 to 100 inclusive. The checks cascade, so the last match wins: 91 to
                 // 95 give Tree, 96 to 97 Obstacle, 98 to 99 Ruins, and 100 GoldVein.
-                int ro = UnityEngine.Random.Range(0, 101);
+                int roll = UnityEngine.Random.Range(0, 101);
                 Tile tile = new Tile(new Vector2(x, y), eTileType.Texture.Empty);
 
-                if (ro > 90)
+                if (roll > 90)
                 {
                     tile.Type = eTileType.Texture.Tree;
                 }
-                if (ro > 95)
+                if (roll > 95)
                 {
                     tile.Type = eTileType.Texture.Obstacle;
                 }
-                if (ro > 97)
+                if (roll > 97)
                 {
                     tile.Type = eTileType.Texture.Ruins;
                 }
-                if (ro > 99)
+                if (roll > 99)
                 {
                     tile.Type = eTileType.Texture.GoldVein;
                 }

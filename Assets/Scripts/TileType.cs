@@ -16,14 +16,13 @@ public class TileType
 	public int Index
 	{
 		get{ return (int)TextureType;}
-		private set{}
 	}
 	
-	private eTexture v;
+	private eTexture textureType;
 	public eTexture TextureType 
 	{
-		get {return v;}
-		set {v=value;}
+		get {return textureType;}
+		set {textureType=value;}
 	}
 	
 	public TileType()

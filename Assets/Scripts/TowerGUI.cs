@@ -347,11 +347,11 @@ public class TowerGUI : MonoBehaviour
         else if (tile.IsOccupied)
         {
             List<GameObject> towers = GameObject.FindGameObjectsWithTag("Tower").ToList();
-            GameObject clickedTowerParent = towers.Find(x => x.transform.position.x == (tile.Position.x * tgMap.tileSize) && x.transform.position.y == (-tile.Position.y * tgMap.tileSize));
+            GameObject hoveredTowerParent = towers.Find(x => x.transform.position.x == (tile.Position.x * tgMap.tileSize) && x.transform.position.y == (-tile.Position.y * tgMap.tileSize));
             // Any of them colided.
-            if (clickedTowerParent != null)
+            if (hoveredTowerParent != null)
             {
-                hoveredTower = clickedTowerParent.GetComponentInChildren<TowerBehaviour>();
+                hoveredTower = hoveredTowerParent.GetComponentInChildren<TowerBehaviour>();
                 // The highlighter is only reset when the cursor moves to a different tower, or
                 // when it was hidden while on the same tower. This avoids resetting it on every
                 // hover call.
