@@ -14,7 +14,7 @@ public class EndGameBehaviour : MonoBehaviour {
     void Start() {
         canvas = GetComponent<Canvas>();
         canvas.enabled = false;
-        gameMaster = (GameObject.Find("_GameMaster").GetComponent<GameMaster>());
+        gameMaster = GameObject.Find("_GameMaster").GetComponent<GameMaster>();
 
     }
 

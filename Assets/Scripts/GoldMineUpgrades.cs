@@ -21,7 +21,7 @@ public static class GoldMineUpgrades
 	public static GoldMineUpgrade GetUpgrade(GoldMine tower)
 	{
 		// Level 1 gives 40 gold per second.
-		return new GoldMineUpgrade((tower.Level + 1) * 20);
+		return new GoldMineUpgrade((tower.Level + 1) * GoldPerSec);
 	}
 
 	public static int GetNextLevelUpgradeCost(Tower tower)
